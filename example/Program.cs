@@ -31,6 +31,7 @@ public static class Program {
 		PlayerPrefs.Load(prefs);
 		Engine.scenes[0] = MainMenu;
 		Engine.scenes[1] = LevelSelection;
+		for (int i = 3; i <= 6; i++) Engine.scenes[i] = Level;
 		Application.LoadLevel(0);
 		Engine.Frame();
 	}
@@ -142,5 +143,41 @@ public static class Program {
 		s.loading = Make("Loading", 0, -100, false);
 		s.levelLockedDialogue = Make("LevelLocked", 0, 100, false);
 		s.Kills = Text("Kills", 0, 180);
+	}
+
+	// Scenes 3 to 6 are levels 1 to 4.
+	static void Level() {
+		GameObject cam = MakeCamera("UiCamera", "UiCamera");
+		cam.AddComponent<AudioSource>();
+		GamePlayScript g = cam.AddComponent<GamePlayScript>();
+		g.uiCamera = cam.GetComponent<Camera>();
+		g.level = (GamePlayScript.Levels)(Application.loadedLevel - 3);
+		g.Click = new AudioClip { name = "Click" };
+		g.Gameover = new Sprite { name = "Gameover" };
+		g.Timesup = new Sprite { name = "Timesup" };
+		Text("TimerDisplay", -300, 210);
+		g.pausebutton = Button("Pause", 360, 210);
+		g.PauseDialogue = Make("PauseDialogue", 0, 0, false);
+		g.Restartpause = Button("PauseRestart", -150, 0, true, g.PauseDialogue);
+		g.mainMenupause = Button("PauseMainMenu", 0, 0, true, g.PauseDialogue);
+		g.resumepause = Button("Resume", 150, 0, true, g.PauseDialogue);
+		g.gameOverdailogues = Make("GameOverDialogue", 0, 60, false);
+		g.gameOverdailogues.AddComponent<SpriteRenderer>();
+		g.restartGameplay = Button("Restart", -150, -120, false);
+		g.mainMenuGameplay = Button("MainMenu", 0, -120, false);
+		g.nextgameplay = Button("Next", 150, -120, false);
+		g.ScoreShow = Text("ScoreShow", 100, 20, false);
+		g.TimeShow = Text("TimeShow", -100, 20, false);
+		TextMesh score = Text("Score", 300, 150);
+		ScoreCalculator calculator = score.gameObject.AddComponent<ScoreCalculator>();
+		calculator.TM = score;
+		calculator.HeadShotScore = Make("HeadShot", 300, 0, false);
+		GameObject health = Make("Health", -300, 150);
+		PlayerHealthScript bars = health.AddComponent<PlayerHealthScript>();
+		bars.playerhealth = new Transform[11];
+		for (int i = 0; i <= 10; i++) bars.playerhealth[i] = Make("Bar" + i, 10 * i, 0, true, health).transform;
+		TextMesh message = Text("Message", 0, 120);
+		message.gameObject.AddComponent<MessageText>().TM = message;
+		Make("Intro", 0, -200).AddComponent<activeself>();
 	}
 }

@@ -13,6 +13,7 @@ public class MessageText : MonoBehaviour {
 		"Rescue the Area f","Rescue the Area fr","Rescue the Area fro",
 		"Rescue the Area from","Rescue the Area from ","Rescue the Area from Z","Rescue the Area from Zo",
 		"Rescue the Area from Zom","Rescue the Area from Zomb","Rescue the Area from Zombi","Rescue the Area from Zombie","Rescue the Area from Zombies"};
+		StartCoroutine("WriteText");
 	}
 	
 	void Update ()

@@ -123,4 +123,18 @@ public class LevelSelectionTests : Session {
 		OpenLevelSelection("", "--android");
 		Assert.Contains("LeadBoltWrapper.LoadAlert", Printed());
 	}
+
+	[Fact]
+	public void OkShowsLoadingAndOpensThePickedLevel() {
+		OpenLevelSelection("levels=4");
+		Run("click Loading");
+		Assert.Contains("Loading is not on screen", Printed());
+		Run("click Ok");
+		Assert.NotNull(Find("Loading"));
+		Run("wait 0.02");
+		Assert.Equal(3, Application.loadedLevel);
+		OpenLevelSelection("levels=4");
+		Run("click Level4", "click Ok", "wait 0.02");
+		Assert.Equal(6, Application.loadedLevel);
+	}
 }
