@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -41,7 +42,7 @@ public class LevelTests : Session {
 
 	[Fact]
 	public void RestartReloadsTheLevelFromZero() {
-		foreach (string[] restart in new[] { new[] { "click Pause", "click PauseRestart" }, new[] { "kill", "kill", "kill", "wait 0.02", "click Restart" } }) {
+		foreach (string[] restart in new[] { new[] { "click Pause", "click PauseRestart" }, Win.Append("click Restart").ToArray() }) {
 			Play(1);
 			Run("kill", "wait 2");
 			Run(restart);
@@ -55,7 +56,7 @@ public class LevelTests : Session {
 
 	[Fact]
 	public void MainMenuLeavesTheLevelAndFlagsTheAd() {
-		foreach (string[] leave in new[] { new[] { "click Pause", "click PauseMainMenu" }, new[] { "kill", "kill", "kill", "wait 0.02", "click MainMenu" } }) {
+		foreach (string[] leave in new[] { new[] { "click Pause", "click PauseMainMenu" }, Win.Append("click MainMenu").ToArray() }) {
 			Play(1);
 			Run(leave);
 			Run("wait 0.02");
