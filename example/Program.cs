@@ -41,11 +41,8 @@ public static class Program {
 		string[] word = line.Trim().Split(' ', 2);
 		switch (word[0]) {
 		case "click":
-			GameObject target = GameObject.Find(word[1]);
-			if (target == null) {
-				Console.WriteLine(word[1] + " is not on screen");
-				break;
-			}
+			GameObject target = OnScreen(word[1]);
+			if (target == null) break;
 			Input.mousePosition = target.transform.position;
 			Input.mouseDown = true;
 			Engine.Frame();
@@ -70,10 +67,15 @@ public static class Program {
 		return true;
 	}
 
-	static void Send(string name, string message) {
+	// The active object of that name, or null once it says that there is none.
+	static GameObject OnScreen(string name) {
 		GameObject target = GameObject.Find(name);
 		if (target == null) Console.WriteLine(name + " is not on screen");
-		else target.SendMessage(message);
+		return target;
+	}
+	static void Send(string name, string message) {
+		GameObject target = OnScreen(name);
+		if (target != null) target.SendMessage(message);
 	}
 
 	static void Show() {

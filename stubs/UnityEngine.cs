@@ -207,7 +207,7 @@ namespace UnityEngine {
 		public static bool GetKeyDown(KeyCode key) { return keyDown == key; }
 	}
 
-	// Kept as plain key=value lines in the file that the start names; no file keeps them in memory.
+	// Kept as plain key=value lines in the file that the start names.
 	public static class PlayerPrefs {
 		static string file;
 		static readonly Dictionary<string, int> values = new Dictionary<string, int>();
@@ -215,7 +215,7 @@ namespace UnityEngine {
 		public static void Load(string path) {
 			file = path;
 			values.Clear();
-			if (path == null || !File.Exists(path)) return;
+			if (!File.Exists(path)) return;
 			foreach (string line in File.ReadAllLines(path)) {
 				string[] pair = line.Split('=');
 				if (pair.Length == 2) values[pair[0]] = int.Parse(pair[1]);
@@ -227,7 +227,7 @@ namespace UnityEngine {
 		}
 		public static void SetInt(string key, int value) { values[key] = value; }
 		public static void Save() {
-			if (file != null) File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
+			File.WriteAllLines(file, values.Select(p => p.Key + "=" + p.Value));
 		}
 	}
 
@@ -255,10 +255,10 @@ namespace UnityEngine {
 		// The nearest active collider whose box, position plus or minus half its scale, holds the point.
 		public static bool Raycast(Ray ray, out RaycastHit hit) {
 			hit = new RaycastHit();
-			foreach (GameObject o in Engine.objects.Where(g => g.activeInHierarchy && g.GetComponent<Collider>() != null)) {
-				Vector3 p = o.transform.position, s = o.transform.localScale;
+			foreach (Collider c in Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Collider>()).Where(c => c != null)) {
+				Vector3 p = c.transform.position, s = c.transform.localScale;
 				if (Math.Abs(ray.origin.x - p.x) > Math.Abs(s.x) / 2 || Math.Abs(ray.origin.y - p.y) > Math.Abs(s.y) / 2) continue;
-				if (hit.collider == null || p.z < hit.collider.transform.position.z) hit.collider = o.GetComponent<Collider>();
+				if (hit.collider == null || p.z < hit.collider.transform.position.z) hit.collider = c;
 			}
 			return hit.collider != null;
 		}
