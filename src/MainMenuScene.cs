@@ -59,12 +59,14 @@ public class MainMenuScene : MonoBehaviour {
 				{
 					audio.PlayOneShot(Click);
 					
-					// A new Java bridge is made for each feedback press.
-					AndroidJavaClass  emailClass = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");
-					
-					AndroidJavaObject emailClassObject = emailClass.CallStatic<AndroidJavaObject>("instance");
-					emailClassObject.Call("sendEmail", AdNetworkID_Android.EMAIL_SUBJECT, AdNetworkID_Android.PACKAGE_NAME,
-					                      AdNetworkID_Android.EMAIL_VERSION, AdNetworkID_Android.EMAIL_ID);
+					// A new Java bridge is made for each feedback press. The bridge exists only on Android.
+					if(Application.platform == RuntimePlatform.Android){
+						AndroidJavaClass  emailClass = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");
+						
+						AndroidJavaObject emailClassObject = emailClass.CallStatic<AndroidJavaObject>("instance");
+						emailClassObject.Call("sendEmail", AdNetworkID_Android.EMAIL_SUBJECT, AdNetworkID_Android.PACKAGE_NAME,
+						                      AdNetworkID_Android.EMAIL_VERSION, AdNetworkID_Android.EMAIL_ID);
+					}
 					
 				}
 				if(hit.collider.gameObject == MoreApps)

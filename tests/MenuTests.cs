@@ -13,7 +13,7 @@ public class MainMenuTests : Session {
 
 	[Fact]
 	public void FeedbackSendsTheMail() {
-		Start();
+		Start("", "--android");
 		Run("click Feedback");
 		Assert.Contains("AndroidJavaObject com.oas.emailcompose.EmailActivity.sendEmail(" + string.Join(", ", AdNetworkID_Android.EMAIL_SUBJECT,
 			AdNetworkID_Android.PACKAGE_NAME, AdNetworkID_Android.EMAIL_VERSION, AdNetworkID_Android.EMAIL_ID) + ")", Printed());
