@@ -9,7 +9,7 @@ public class GamePlayScript : MonoBehaviour {
 	
 	
 	private GameObject timer;
-	private Timer t;
+	private Timer levelTimer;
 
 	public Camera  uiCamera;
 	RaycastHit hit;
@@ -59,9 +59,9 @@ public class GamePlayScript : MonoBehaviour {
 
 		timer = new GameObject("timerForgame");
 
-		t = timer.AddComponent<Timer> ();
+		levelTimer = timer.AddComponent<Timer> ();
 		GameObject.Find("timerForgame").GetComponent<Timer>().SetTimeDuration((float)leveltime[(Application.loadedLevel - 3)]);
-		t.Start();
+		levelTimer.Start();
 	}
 
 	//when pause button pressed
@@ -88,7 +88,7 @@ public class GamePlayScript : MonoBehaviour {
 							}
 							PauseDialogue.SetActive(true);
 							IsGamePaused = true;
-							t.pause();
+							levelTimer.pause();
 					}
 			}
 
@@ -108,11 +108,11 @@ public class GamePlayScript : MonoBehaviour {
 
 			if(hit.collider.gameObject == mainMenupause){
 				audio.PlayOneShot(Click);
-				MainmenuRaturn();
+				MainMenuReturn();
 			}
 			if(hit.collider.gameObject == mainMenuGameplay){
 				audio.PlayOneShot(Click);
-				MainmenuRaturn();
+				MainMenuReturn();
 			}
 			if(hit.collider.gameObject == resumepause){
 				audio.PlayOneShot(Click);
@@ -255,7 +255,7 @@ public class GamePlayScript : MonoBehaviour {
 	/// against the level.
 	/// </summary>
 	void ResumeGame(){
-		t.resume();
+		levelTimer.resume();
 		PauseDialogue.SetActive(false);
 		IsGamePaused =false;
 	}
@@ -267,7 +267,7 @@ public class GamePlayScript : MonoBehaviour {
 	void NextLevel(){
 		Application.LoadLevel (Application.loadedLevel + 1);
 	}
-	void MainmenuRaturn(){
+	void MainMenuReturn(){
 		if(PlayerPrefs.GetInt("ad_flag") != 2 ){
 			PlayerPrefs.SetInt("ad_flag",2);
 		}

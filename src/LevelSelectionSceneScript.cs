@@ -20,7 +20,6 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 	private int[] totalKills;
 	public GameObject ok;
 	public TextMesh Kills;
-	int mem;
 	void Start () 
 	{
 		// Kills needed per level. These must match the thresholds in GamePlayScript.
@@ -62,8 +61,8 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 			if(hit.collider.gameObject == ok){
 				audio.PlayOneShot(sound_touch);
 				loading.SetActive(true);
-				// mem is 0 until a level is picked, so ok alone loads scene 3.
-				Application.LoadLevel(mem+3);
+				// selectedLevel is 0 until a level is picked, so ok alone loads scene 3.
+				Application.LoadLevel(selectedLevel+3);
 			}
 			
 		}
@@ -73,31 +72,31 @@ public class LevelSelectionSceneScript : MonoBehaviour {
 		audio.PlayOneShot(sound_touch);
 	}
 	//-------------check level is locked or open----------
-	public void CheckLevelLocked(int temp)
+	public void CheckLevelLocked(int levelIndex)
 	{
 		Debug.Log(unlockedLevels);
 		audio.PlayOneShot(sound_touch);
-		// temp is a zero-based picture index and unlockedLevels is a count, so index 1 needs
-		// levels of 2 or more.
-		if(temp < unlockedLevels)
+		// levelIndex is a zero-based picture index and unlockedLevels is a count, so index 1
+		// needs levels of 2 or more.
+		if(levelIndex < unlockedLevels)
 		{
-				PlayerPrefs.SetInt("level",temp+3);
+				PlayerPrefs.SetInt("level",levelIndex+3);
 				PlayerPrefs.Save();
-				mem = temp;
-				Kills.text = totalKills[temp].ToString();
+				selectedLevel = levelIndex;
+				Kills.text = totalKills[levelIndex].ToString();
 				// Only turns this object about 93.6 degrees on Y over half a second. The scene
 				// loads later, from the ok button.
 				iTween.RotateTo(gameObject,iTween.Hash("rotation",new Vector3(0,93.58148f,0),"easetype",iTween.EaseType.linear,"time",0.5f));
 		}else{
-			Debug.Log(temp);
+			Debug.Log(levelIndex);
 		}
 	}
 	//----------Lock the levels here---------
-	public void LevelLockDisplay(int temp)
+	public void LevelLockDisplay(int unlocked)
 	{
 		// Locks start at the first locked index; with levels = 2, Locks[2] and all after it are
 		// shown.
-		for(int i = temp; i < Locks.Length; i++)
+		for(int i = unlocked; i < Locks.Length; i++)
 		{
 			Locks[i].SetActive(true);
 		}

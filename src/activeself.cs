@@ -12,10 +12,10 @@ public class activeself : MonoBehaviour {
 	void Update () {
 		// Starts a new coroutine every frame. The first one to finish disables the object after 2
 		// s, which stops the rest.
-		StartCoroutine(Inaactive());
+		StartCoroutine(Inactive());
 	}
 
-	IEnumerator Inaactive()
+	IEnumerator Inactive()
 	{
 		yield return new WaitForSeconds(2.0f);
 		transform.gameObject.SetActive(false);
