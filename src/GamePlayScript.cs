@@ -60,7 +60,7 @@ public class GamePlayScript : MonoBehaviour {
 		timer = new GameObject("timerForgame");
 
 		levelTimer = timer.AddComponent<Timer> ();
-		GameObject.Find("timerForgame").GetComponent<Timer>().SetTimeDuration((float)leveltime[(Application.loadedLevel - 3)]);
+		levelTimer.SetTimeDuration(leveltime[Application.loadedLevel - 3]);
 		levelTimer.Start();
 	}
 
@@ -217,7 +217,7 @@ public class GamePlayScript : MonoBehaviour {
 		GameObject displaytime = (GameObject)Instantiate(timer, Vector3.zero, Quaternion.identity);
 		displaytime.SetActive(true);	
 		Timer count = displaytime.GetComponent<Timer>();
-		count.SetTimeDuration((float)t);
+		count.SetTimeDuration(t);
 		return count;
 	}
 	//when lose the game

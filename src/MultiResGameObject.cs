@@ -7,14 +7,12 @@ public class MultiResGameObject : MonoBehaviour {
 	 public bool MultiresPosition = true;
 	 public bool MultiresScale = true;
 	 void Start () {
-		float Width = (float)Screen.width;
-		float Height = (float)Screen.height;
+		float Width = Screen.width;
+		float Height = Screen.height;
 		float WidthFactor = transform.localScale.x;
-		float HeightFactor = transform.localScale.y;
 		 
 		 // At 1280x720 an x scale of 1 becomes 0.6 * 1.778 = 1.067. At 800x480 it stays 1.
 		 float relativeScale = (WidthFactor * 480.0f / 800.0f) * (Width / Height);
-		 float relativeScale2 = (HeightFactor * 800.0f / 480.0f) * (Width / Height);
 		 
 		 if(MultiresScale)
 		 {
