@@ -83,7 +83,7 @@ public class Timer : MonoBehaviour {
 	}
 	
 	
-	/// < summary>
+	/// <summary>
 	/// Decrement the specified t.
 	/// </summary>
 	/// <param name="t">T.</param>
@@ -122,7 +122,7 @@ public class Timer : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Toggle Method for periodic firing..
+	/// Toggle Method for periodic firing.
 	/// </summary>
 	public  bool Toggle() {
 		if (!isPaused) {
